@@ -1,0 +1,9 @@
+namespace PID_SetRasterLocation.Mailing
+{
+    internal class Mail
+    {
+        public Mail(string _mailto)
+        {
+        }
+    }
+}

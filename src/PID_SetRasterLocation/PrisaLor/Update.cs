@@ -1,0 +1,57 @@
+namespace PID_SetRasterLocation.PrisaLor
+{
+    using PID_SetRasterLocation.CyveLio;
+    using System;
+    using System.Diagnostics;
+    using System.Net;
+
+    public static class Update
+    {
+        public static string checkUpdate(int _toolID, string _toolVersion)
+        {
+            try
+            {
+                CyveLioClient client = new CyveLioClient(Connector.ConfigBinding(), Connector.Address());
+                client.Open();
+                string updateLocation = client.getUpdateLocation(_toolID, _toolVersion);
+                client.Close();
+                return updateLocation;
+            }
+            catch
+            {
+                return "";
+            }
+        }
+
+        private static void executeUpdate(string _toolName, string _acadVersion)
+        {
+            Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)+@"\ToolVendor\"+_toolName+"_"+_acadVersion+"\\toolupdate.exe");
+        }
+
+        public static void loadAndExecuteUpdate(int _toolID, string _toolVersion, string _toolName, string _acadVersion)
+        {
+            if (loadUpdate(checkUpdate(_toolID, _toolVersion), _toolName, _acadVersion))
+            {
+                executeUpdate(_toolName, _acadVersion);
+            }
+        }
+
+        public static bool loadUpdate(string location, string _toolName, string _acadVersion)
+        {
+            if (location.Trim() == "")
+            {
+                return false;
+            }
+            WebClient client = new WebClient();
+            try
+            {
+                client.DownloadFile(location, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)+@"\ToolVendor\"+ _toolName +"_"+_acadVersion+"\\toolupdate.exe");
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
+        }
+    }
+}
