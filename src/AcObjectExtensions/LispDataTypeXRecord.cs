@@ -1,7 +1,5 @@
 using System;
 
-using Autodesk.AutoCAD.Interop.Common;
-
 namespace AcObjectExtensions
 {
     /// <summary>
