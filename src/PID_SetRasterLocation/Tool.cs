@@ -7,23 +7,15 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Forms;
 
-using Autodesk.AutoCAD.Customization;
-using Autodesk.AutoCAD.Forms;
-using Autodesk.AutoCAD.Windows;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
-using Autodesk.AutoCAD.Interop;
-using Autodesk.AutoCAD.Interop.Common;
-
-using acAp = Autodesk.AutoCAD.ApplicationServices.Application;
 
 using acMain;
 using PID_SetRasterLocation.ToolMain;
 using csExtensions;
-using UtilityFunktions;
 using frmsExtensions;
 using AcObjectExtensions;
 #endregion

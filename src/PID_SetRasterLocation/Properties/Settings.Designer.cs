@@ -30,5 +30,14 @@ namespace PID_SetRasterLocation.Properties
                 this["LastConfigFile"] = value;
             }
         }
+
+        [DefaultSettingValue("http://localhost:8733/CyveLio"), ApplicationScopedSetting, DebuggerNonUserCode]
+        public string CyveLioAddress
+        {
+            get
+            {
+                return (string)this["CyveLioAddress"];
+            }
+        }
     }
 }

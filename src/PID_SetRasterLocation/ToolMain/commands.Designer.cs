@@ -1,5 +1,6 @@
 namespace PID_SetRasterLocation.ToolMain
 {
+    using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Globalization;

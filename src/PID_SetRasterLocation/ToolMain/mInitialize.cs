@@ -79,6 +79,8 @@ namespace PID_SetRasterLocation.ToolMain
             foreach (string line in _CommandsDisplayed)
                 editor.WriteMessage("\n" + line);
             editor.WriteMessage("\n-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+");
+            _Application_Idle = new EventHandler(Application_Idle);
+            AcadApplication.Idle += _Application_Idle;
 
             // The tool folder must be trusted, otherwise AutoCAD asks before loading the assembly.
             try

@@ -1,0 +1,60 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Autodesk.AutoCAD.ApplicationServices.Core;
+using Autodesk.ProcessPower.ProjectManager;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PID_SetRasterLocation.Tests
+{
+    /// <summary>Does the host's part for a test: a drawing and a P&amp;ID project from text, and the command line's output.</summary>
+    internal sealed class Host : IDisposable
+    {
+        private readonly TextWriter _Console = Console.Out;
+        private readonly StringWriter _Output = new StringWriter();
+
+        public Host(string drawing, string dataCache)
+        {
+            DrawingFile = Path.GetTempFileName();
+            DataCacheFile = Path.GetTempFileName();
+            File.WriteAllText(DrawingFile, drawing);
+            File.WriteAllText(DataCacheFile, dataCache);
+            Application.DocumentManager.Open(DrawingFile);
+            PlantProject.LoadProject(DataCacheFile);
+            Console.SetOut(_Output);
+        }
+
+        public string DrawingFile { get; private set; }
+        public string DataCacheFile { get; private set; }
+
+        public string Output
+        {
+            get { return _Output.ToString(); }
+        }
+
+        /// <summary>Runs the window messages (and so Idle) until the condition holds.</summary>
+        public static void RunMessagesUntil(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            using (System.Windows.Forms.ApplicationContext loop = new System.Windows.Forms.ApplicationContext())
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    if (condition() || watch.Elapsed > TimeSpan.FromSeconds(30))
+                        loop.ExitThread();
+                };
+                timer.Start();
+                System.Windows.Forms.Application.Run(loop);
+            }
+            Assert.True(condition());
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(_Console);
+        }
+    }
+}
