@@ -84,6 +84,8 @@ namespace Host
             commandLine.Start();
             Application.Run();
             Console.WriteLine();
+            // Ends the threads that the plug-in's service calls may have left, as AutoCAD's exit does.
+            Environment.Exit(0);
             return 0;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.ProcessPower.ProjectManager;
 using Xunit;
@@ -50,6 +51,27 @@ namespace PID_SetRasterLocation.Tests
                 System.Windows.Forms.Application.Run(loop);
             }
             Assert.True(condition());
+        }
+
+        /// <summary>A window's control, by its field name.</summary>
+        public static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Acts once on the last visible window of that type, also while a modal window runs.</summary>
+        public static void WhenShown<T>(Action<T> act) where T : System.Windows.Forms.Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
         }
 
         public void Dispose()

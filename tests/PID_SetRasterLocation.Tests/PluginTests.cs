@@ -48,7 +48,7 @@ namespace PID_SetRasterLocation.Tests
                 new mInitialize().Initialize();
                 Assert.Single(Application.GetSystemVariable("TRUSTEDPATHS").ToString().Split(';'), p => p.ToUpper() == folder);
 
-                Host.RunMessagesUntil(() => !mInitialize._LizenzInProgress && ComponentManager.Ribbon.Tabs.Any(t => t.Id == "CALVEREX-Tools"));
+                Host.RunMessagesUntil(() => System.Windows.Forms.Application.OpenForms.Count == 0 && ComponentManager.Ribbon.Tabs.Any(t => t.Id == "CALVEREX-Tools"));
                 Assert.False(mInitialize._IsLizensiert);
                 Assert.Equal("R19.100", mInitialize._AutoCADVersion, ignoreCase: true);
                 string toolFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "NWT", "PID_SetRasterLocation_" + mInitialize._AutoCADVersion);

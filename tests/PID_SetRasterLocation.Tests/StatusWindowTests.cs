@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AcObjectExtensions.StatusDialog;
 using Xunit;
@@ -8,42 +7,37 @@ namespace PID_SetRasterLocation.Tests
 {
     public class StatusWindowTests
     {
-        private static T Field<T>(StatusWindow window, string name)
-        {
-            return (T)typeof(StatusWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-        }
-
         [Fact]
         public void StepsAreListedCountedAndMarked()
         {
             using (StatusWindow window = new StatusWindow("Status", "Tool", "Steps"))
             {
                 window.Show();
-                Assert.Equal(new[] { "wait", "done", "error", "work" }, Field<ImageList>(window, "smallIcons").Images.Keys.Cast<string>());
+                Assert.Equal(new[] { "wait", "done", "error", "work" }, Host.Field<ImageList>(window, "smallIcons").Images.Keys.Cast<string>());
                 window.AddItem("one");
                 window.AddItem("two");
                 window.AddItem("three");
-                ListView list = Field<ListView>(window, "lvw");
-                ProgressBar bar = Field<ProgressBar>(window, "prg");
-                Assert.Equal("3", Field<ToolStripStatusLabel>(window, "Status_Gesamt").Text);
+                ListView list = Host.Field<ListView>(window, "lvw");
+                ProgressBar bar = Host.Field<ProgressBar>(window, "prg");
+                Assert.Equal("3", Host.Field<ToolStripStatusLabel>(window, "Status_Gesamt").Text);
 
                 window.PerformStep();
                 Assert.Equal(new[] { "done", "work", "wait" }, new[] { list.Items[0].ImageKey, list.Items[1].ImageKey, list.Items[2].ImageKey });
                 Assert.Equal(1, bar.Value);
 
                 window.InitProgress(4);
-                Assert.True(Field<Panel>(window, "pnl_progress").Visible);
+                Assert.True(Host.Field<Panel>(window, "pnl_progress").Visible);
                 window.PerformProgressStep();
                 window.PerformProgressStep();
                 Assert.Equal(2, bar.Value);
                 window.CloseProgress();
-                Assert.False(Field<Panel>(window, "pnl_progress").Visible);
+                Assert.False(Host.Field<Panel>(window, "pnl_progress").Visible);
 
                 window.PerformStep(true);
                 Assert.Equal("error", list.Items[1].ImageKey);
                 Assert.Equal("work", list.Items[2].ImageKey);
-                Assert.Equal("2", Field<ToolStripStatusLabel>(window, "Status_Finished").Text);
-                Assert.Equal("1", Field<ToolStripStatusLabel>(window, "Status_FinishedError").Text);
+                Assert.Equal("2", Host.Field<ToolStripStatusLabel>(window, "Status_Finished").Text);
+                Assert.Equal("1", Host.Field<ToolStripStatusLabel>(window, "Status_FinishedError").Text);
 
                 Assert.False(window.ControlBox);
                 window.Finish();
@@ -58,7 +52,7 @@ namespace PID_SetRasterLocation.Tests
             {
                 window.AddItem("only");
                 window.PerformStep(true);
-                Assert.Equal("error", Field<ListView>(window, "lvw").Items[0].ImageKey);
+                Assert.Equal("error", Host.Field<ListView>(window, "lvw").Items[0].ImageKey);
                 Assert.Throws<System.ArgumentOutOfRangeException>(() => window.PerformStep());
             }
         }
