@@ -25,7 +25,7 @@ namespace PID_SetRasterLocation.PrisaLor
 
         private static void executeUpdate(string _toolName, string _acadVersion)
         {
-            Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)+@"\ToolVendor\"+_toolName+"_"+_acadVersion+"\\toolupdate.exe");
+            Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)+@"\NWT\"+_toolName+"_"+_acadVersion+"\\toolupdate.exe");
         }
 
         public static void loadAndExecuteUpdate(int _toolID, string _toolVersion, string _toolName, string _acadVersion)
@@ -45,7 +45,7 @@ namespace PID_SetRasterLocation.PrisaLor
             WebClient client = new WebClient();
             try
             {
-                client.DownloadFile(location, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)+@"\ToolVendor\"+ _toolName +"_"+_acadVersion+"\\toolupdate.exe");
+                client.DownloadFile(location, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)+@"\NWT\"+ _toolName +"_"+_acadVersion+"\\toolupdate.exe");
             }
             catch (Exception)
             {
