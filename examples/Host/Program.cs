@@ -31,6 +31,9 @@ namespace Host
                 Console.Error.WriteLine("Usage: Host.exe plug-in.dll drawing.txt datacache.txt");
                 return 2;
             }
+            // Mono's WCF client completes a call through the thread's synchronization context, which
+            // on this window thread would wait for the call itself: the window thread keeps none.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             AcadApplication.DocumentManager.Open(args[1]);
             PlantProject.LoadProject(args[2]);
 

@@ -1,8 +1,8 @@
 // Stand-in for the vendor's CyveLio licence service, which these machines cannot reach. It
 // implements the plug-in's own ICyveLio over BasicHttpBinding on this machine and refuses every
 // licence: no tool may run, no licence activates, there is no active test licence key and no
-// licence information. It gives each tool and AutoCAD version an id of its own, keeps the company
-// data it is sent, and answers getUpdateLocation with the location it was started with, if any.
+// licence information. It gives each tool and AutoCAD version an id of its own, logs each call
+// that a machine makes, and answers getUpdateLocation with the location it was started with, if any.
 // Usage: CyveLio.exe [update-location]   (listens on http://localhost:8733/CyveLio)
 using System;
 using System.Collections.Generic;
@@ -12,39 +12,27 @@ using PID_SetRasterLocation.CyveLio;
 
 namespace CyveLio
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, UseSynchronizationContext = false)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class CyveLioServer : ICyveLio
     {
         public const string Address = "http://localhost:8733/CyveLio";
 
         private readonly string _UpdateLocation;
         private readonly Dictionary<string, int> _ToolIds = new Dictionary<string, int>();
-        private ServiceHost _Host;
 
-        public CyveLioServer(string updateLocation)
+        private CyveLioServer(string updateLocation)
         {
             _UpdateLocation = updateLocation ?? "";
         }
 
-        /// <summary>Company data sent with test licence requests, by licence key.</summary>
-        public Dictionary<string, string[]> Companies { get; } = new Dictionary<string, string[]>();
-
-        /// <summary>The licence usages that machines ended: tool id and machine.</summary>
-        public List<string> EndedUsages { get; } = new List<string>();
-
-        public void Start()
+        private void Start()
         {
-            _Host = new ServiceHost(this, new Uri(Address));
+            ServiceHost host = new ServiceHost(this, new Uri(Address));
             // BasicHttpBinding's SOAP 1.1 over HTTP; each answer closes its connection, since Mono's
             // client may otherwise send the next call on a connection that the listener dropped.
             Binding binding = new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap11, System.Text.Encoding.UTF8), new HttpTransportBindingElement { KeepAliveEnabled = false });
-            _Host.AddServiceEndpoint(typeof(ICyveLio), binding, "");
-            _Host.Open();
-        }
-
-        public void Stop()
-        {
-            _Host.Close();
+            host.AddServiceEndpoint(typeof(ICyveLio), binding, "");
+            host.Open();
         }
 
         private static void Log(string call)
@@ -95,7 +83,6 @@ namespace CyveLio
 
         public bool addCompany(string _name, string _ort, string _ansprechpartner, string _email, bool _doAdvertise, string _key)
         {
-            Companies[_key] = new[] { _name, _ort, _ansprechpartner, _email };
             Log("addCompany " + _name + " for " + _key);
             return true;
         }
@@ -117,7 +104,6 @@ namespace CyveLio
 
         public void killLicenseUsage(string _toolID, string _toolName, string _acadVersion, string _machineID, string _key)
         {
-            EndedUsages.Add(_toolID + " " + _machineID);
             Log("killLicenseUsage tool " + _toolID + " on " + _machineID);
         }
 

@@ -38,6 +38,10 @@ namespace PID_SetRasterLocation.Tests
         /// <summary>Runs the window messages (and so Idle) until the condition holds.</summary>
         public static void RunMessagesUntil(Func<bool> condition)
         {
+            // As in the host example: Mono's WCF client completes a call through the thread's
+            // synchronization context, which on a window thread would wait for the call itself.
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             Stopwatch watch = Stopwatch.StartNew();
             using (System.Windows.Forms.ApplicationContext loop = new System.Windows.Forms.ApplicationContext())
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -77,6 +81,45 @@ namespace PID_SetRasterLocation.Tests
         public void Dispose()
         {
             Console.SetOut(_Console);
+        }
+    }
+
+    /// <summary>The licence service stand-in in a process of its own, as the README starts it; its log is its output.</summary>
+    internal sealed class LicenceService : IDisposable
+    {
+        private readonly Process _Process;
+        private readonly System.Text.StringBuilder _Log = new System.Text.StringBuilder();
+
+        public LicenceService(string updateLocation)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(global::CyveLio.CyveLioServer).Assembly.Location + "\" " + updateLocation)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            _Process = Process.Start(start);
+            _Process.OutputDataReceived += (s, e) =>
+            {
+                lock (_Log)
+                    _Log.AppendLine(e.Data);
+            };
+            _Process.BeginOutputReadLine();
+            Host.RunMessagesUntil(() => Log.Contains("listening"));
+        }
+
+        public string Log
+        {
+            get
+            {
+                lock (_Log)
+                    return _Log.ToString();
+            }
+        }
+
+        public void Dispose()
+        {
+            _Process.Kill();
+            _Process.WaitForExit();
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using CyveLio;
 using PID_SetRasterLocation.Lizenz;
 using PID_SetRasterLocation.PrisaLor;
 using PID_SetRasterLocation.Resources;
@@ -17,37 +16,30 @@ namespace PID_SetRasterLocation.Tests
         [Fact]
         public void LoadRunsTheRefusedLicensingProcessAndUnloadEndsTheUsage()
         {
-            CyveLioServer server = new CyveLioServer(null);
-            server.Start();
-            try
+            using (LicenceService service = new LicenceService(""))
+            using (Host host = new Host("", ""))
             {
-                using (Host host = new Host("", ""))
+                string answerMeanwhile = null;
+                Host.WhenShown<Register>(register =>
                 {
-                    string answerMeanwhile = null;
-                    Host.WhenShown<Register>(register =>
-                    {
-                        new Commands().cmdCommand();
-                        answerMeanwhile = host.Output;
-                        Host.Field<TextBox>(register, "txtSN").Text = "4711";
-                        Host.Field<Button>(register, "btnOK").PerformClick();
-                    });
-                    new mInitialize().Initialize();
-                    Host.RunMessagesUntil(() => !mInitialize._LizenzInProgress);
+                    new Commands().cmdCommand();
+                    answerMeanwhile = host.Output;
+                    Host.Field<TextBox>(register, "txtSN").Text = "4711";
+                    Host.Field<Button>(register, "btnOK").PerformClick();
+                });
+                new mInitialize().Initialize();
+                Host.RunMessagesUntil(() => !mInitialize._LizenzInProgress);
 
-                    Assert.Contains(Res.LicenseInProgress, answerMeanwhile);
-                    Assert.Contains(CommonRes.licenseNotActivated, host.Output);
-                    Assert.False(mInitialize._IsLizensiert);
+                Assert.Contains(Res.LicenseInProgress, answerMeanwhile);
+                Assert.Contains(CommonRes.licenseNotActivated, host.Output);
+                Assert.Contains("activateLicense 4711", service.Log);
+                Assert.False(mInitialize._IsLizensiert);
 
-                    new Commands().LizenzInfo();
-                    Assert.EndsWith(CommonRes.noLicenseInfo + "\n", host.Output.Replace("\r", ""));
+                new Commands().LizenzInfo();
+                Assert.EndsWith(CommonRes.noLicenseInfo + "\n", host.Output.Replace("\r", ""));
 
-                    new mInitialize().Terminate();
-                    Assert.Equal(new[] { "1 " + Environment.MachineName }, server.EndedUsages);
-                }
-            }
-            finally
-            {
-                server.Stop();
+                new mInitialize().Terminate();
+                Host.RunMessagesUntil(() => service.Log.Contains("killLicenseUsage tool 1 on " + Environment.MachineName));
             }
         }
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.AcInfoCenterConn;
-using CyveLio;
 using Microsoft.Win32;
 using PID_SetRasterLocation.ToolMain;
 using Xunit;
@@ -39,15 +38,13 @@ namespace PID_SetRasterLocation.Tests
 
         private static void WithUpdateService(Action test)
         {
-            CyveLioServer server = new CyveLioServer(new Uri(Update).AbsoluteUri);
-            server.Start();
             try
             {
-                test();
+                using (new LicenceService(new Uri(Update).AbsoluteUri))
+                    test();
             }
             finally
             {
-                server.Stop();
                 SetFlag(Registry.CurrentUser, null);
                 SetFlag(Registry.LocalMachine, null);
             }
