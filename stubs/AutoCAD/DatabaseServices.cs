@@ -53,14 +53,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 {
                     double[] xy = value.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
                     long handle = long.Parse(name);
-                    _Objects[handle] = new Asset(new ObjectId(this, handle), new Matrix3d(new Point3d(xy[0], xy[1], 0)));
+                    _Objects[handle] = new Asset(new Matrix3d(new Point3d(xy[0], xy[1], 0)));
                 }
             }
-        }
-
-        public string Filename
-        {
-            get { return _FileName; }
         }
 
         public DatabaseSummaryInfo SummaryInfo { get; set; }
@@ -175,13 +170,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class DBObject : IDisposable
     {
-        protected DBObject(ObjectId id)
-        {
-            ObjectId = id;
-        }
-
-        public ObjectId ObjectId { get; private set; }
-
         public void Dispose()
         {
         }

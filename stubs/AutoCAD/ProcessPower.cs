@@ -175,11 +175,6 @@ namespace Autodesk.ProcessPower.DataLinks
             _Ids = ids.ToList();
         }
 
-        public int Count
-        {
-            get { return _Ids.Count; }
-        }
-
         public IEnumerator GetEnumerator()
         {
             return _Ids.GetEnumerator();
@@ -244,7 +239,7 @@ namespace Autodesk.ProcessPower.PnIDObjects
     /// <summary>A P&amp;ID symbol of the drawing, placed by its transform.</summary>
     public class Asset : DBObject
     {
-        internal Asset(ObjectId id, Matrix3d transform) : base(id)
+        internal Asset(Matrix3d transform)
         {
             CompoundObjectTransform = transform;
         }

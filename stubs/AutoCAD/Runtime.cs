@@ -32,14 +32,12 @@ namespace Autodesk.AutoCAD.Runtime
             GroupName = group;
             GlobalName = globalName;
             LocalizedNameId = localizedNameId;
-            Flags = flags;
         }
 
         public string GroupName { get; private set; }
         public string GlobalName { get; private set; }
         /// <summary>Name of the resource string that holds the localized command name.</summary>
         public string LocalizedNameId { get; private set; }
-        public CommandFlags Flags { get; private set; }
     }
 
     public static class SystemObjects

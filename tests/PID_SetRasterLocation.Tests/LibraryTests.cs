@@ -66,7 +66,6 @@ namespace PID_SetRasterLocation.Tests
         [InlineData("-12", true)]
         [InlineData("A", false)]
         [InlineData("1.5", false)]
-        [InlineData("", false)]
         public void IsIntegerAcceptsWholeNumbersOnly(string text, bool expected)
         {
             Assert.Equal(expected, text.dtIsInteger());

@@ -27,6 +27,14 @@ namespace PID_SetRasterLocation.Tests
             return File.ReadAllLines(file).Where(l => l.Contains("=") && !l.Contains(",")).ToArray();
         }
 
+        private static void RunTheCommandBehindTheLicence()
+        {
+            mInitialize._LizenzInProgress = false;
+            mInitialize._IsLizensiert = true;
+            new Commands().cmdCommand();
+            mInitialize._IsLizensiert = false;
+        }
+
         [Fact]
         public void LoadRegistersTrustsChecksTheLicenceAndMakesTheRibbonButton()
         {
@@ -95,10 +103,7 @@ namespace PID_SetRasterLocation.Tests
         {
             using (Host host = new Host(Drawing, DataCache))
             {
-                mInitialize._LizenzInProgress = false;
-                mInitialize._IsLizensiert = true;
-                new Commands().cmdCommand();
-                mInitialize._IsLizensiert = false;
+                RunTheCommandBehindTheLicence();
 
                 // Letters on X (past Z: AB), numbers on Y; row 2's old value is replaced, row 3
                 // takes its one valid object, row 4 has no Location.
@@ -113,10 +118,7 @@ namespace PID_SetRasterLocation.Tests
             string drawing = "[CustomProperties]\nBASEX=100\nBASEY=-50\nSTARTVALX=1\nINKREMENTY=50\n[Objects]\n1=100,-60\n2=101,0\n";
             using (Host host = new Host(drawing, "[EngineeringItems 1]\nLocation=\n-> 2, 1\n[EngineeringItems 2]\nLocation=\n-> 2\n"))
             {
-                mInitialize._LizenzInProgress = false;
-                mInitialize._IsLizensiert = true;
-                new Commands().cmdCommand();
-                mInitialize._IsLizensiert = false;
+                RunTheCommandBehindTheLicence();
                 Assert.Equal(new[] { "Location=00", "Location=11" }, Properties(host.DataCacheFile));
             }
         }
