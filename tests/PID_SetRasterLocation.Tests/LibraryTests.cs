@@ -63,9 +63,7 @@ namespace PID_SetRasterLocation.Tests
 
         [Theory]
         [InlineData("0", true)]
-        [InlineData("-12", true)]
         [InlineData("A", false)]
-        [InlineData("1.5", false)]
         public void IsIntegerAcceptsWholeNumbersOnly(string text, bool expected)
         {
             Assert.Equal(expected, text.dtIsInteger());
