@@ -109,8 +109,18 @@ namespace PID_SetRasterLocation
                 Autodesk.ProcessPower.ProjectManager.Project projectPart1 = plantProject.ProjectParts["PnId"];
                 string dataCacheFile = projectPart1.DataCacheFile;
                 Autodesk.ProcessPower.DataObjects.PnPDatabase pnpDatabase = Autodesk.ProcessPower.DataObjects.PnPDatabase.Open(dataCacheFile);
-                Autodesk.ProcessPower.DataObjects.PnPTable table = pnpDatabase.Tables[_TableName];
-                Autodesk.ProcessPower.DataObjects.PnPRow[] rows = table.Select();
+                Autodesk.ProcessPower.DataObjects.PnPRow[] rows;
+                // The database is closed once the rows are read; the DataLinksManager reads and
+                // writes their properties.
+                try
+                {
+                    Autodesk.ProcessPower.DataObjects.PnPTable table = pnpDatabase.Tables[_TableName];
+                    rows = table.Select();
+                }
+                finally
+                {
+                    pnpDatabase.Close();
+                }
                 Autodesk.ProcessPower.DataLinks.DataLinksManager _DLM = projectPart1.DataLinksManager;
 
                 foreach (Autodesk.ProcessPower.DataObjects.PnPRow row in rows)
@@ -138,7 +148,7 @@ namespace PID_SetRasterLocation
             Autodesk.ProcessPower.DataLinks.PpObjectIdArray ppObjectIdArray = _dlm.FindAcPpObjectIds(_rId);
             string strPos = "";
             // When a row links to several drawing objects, each one overwrites strPos, so the last
-            // valid object sets the label. With no valid object the result stays empty.
+            // valid object with a position sets the label. With none the result stays empty.
             foreach (Autodesk.ProcessPower.DataLinks.PpObjectId ppObjectId in ppObjectIdArray)
             {
                 ObjectId acDbObjectID = _dlm.MakeAcDbObjectId(ppObjectId);
@@ -151,9 +161,11 @@ namespace PID_SetRasterLocation
                             {
                                 // The position is read by reflection because
                                 // CompoundObjectTransform is looked up by name on the runtime
-                                // type; an object without that property makes pInfo_Location null
-                                // and the call throws.
+                                // type; an object without that property, such as a line, is
+                                // passed over.
                                 System.Reflection.PropertyInfo pInfo_Location = obj.GetType().GetProperty("CompoundObjectTransform");
+                                if (pInfo_Location == null)
+                                    continue;
                                 Matrix3d objMatrix = (Matrix3d)pInfo_Location.GetValue(obj, null);
                                 Point3d p = objMatrix.CoordinateSystem3d.Origin;
                                 strPos = GetPosAchseValue(_ConfigDict["BASEX"], _ConfigDict["INKREMENTX"], _ConfigDict["STARTVALX"], p.X);
@@ -168,7 +180,8 @@ namespace PID_SetRasterLocation
 
         /// <summary>
         /// Maps one coordinate to a grid index: count is the number of whole steps from the base
-        /// needed to reach or pass the position, so a position at or below the base gives 0.
+        /// needed to reach or pass the position, so a position at or below the base gives 0, which
+        /// a letter axis shows as "A".
         /// Example with base 0 and step 200: X=450 gives count 3, which is "C" for a letter axis or
         /// "3" for a number axis.
         /// </summary>
@@ -197,7 +210,7 @@ namespace PID_SetRasterLocation
                     _posAchse += char.ConvertFromUtf32(sprung - 1 + 65);
                 }
                 else
-                    _posAchse = _posAchse = char.ConvertFromUtf32(count - 1 + 65);
+                    _posAchse = _posAchse = char.ConvertFromUtf32(Math.Max(count, 1) - 1 + 65);
             }
 
             return _posAchse;

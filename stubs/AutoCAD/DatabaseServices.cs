@@ -4,6 +4,7 @@
 //   NAME=value
 //   [Objects]
 //   handle=x,y        (a P&ID symbol at that insertion point)
+//   handle=x,y,x,y    (a line from its start to its end point)
 // A committed transaction writes the drawing back to its file.
 using System;
 using System.Collections;
@@ -53,7 +54,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 {
                     double[] xy = value.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
                     long handle = long.Parse(name);
-                    _Objects[handle] = new Asset(new Matrix3d(new Point3d(xy[0], xy[1], 0)));
+                    if (xy.Length == 4)
+                        _Objects[handle] = new Line(new Point3d(xy[0], xy[1], 0), new Point3d(xy[2], xy[3], 0));
+                    else
+                        _Objects[handle] = new Asset(new Matrix3d(new Point3d(xy[0], xy[1], 0)));
                 }
             }
         }
@@ -75,8 +79,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
             lines.Add("[Objects]");
             foreach (KeyValuePair<long, DBObject> entry in _Objects)
             {
-                Point3d origin = ((Asset)entry.Value).CompoundObjectTransform.CoordinateSystem3d.Origin;
-                lines.Add(entry.Key + "=" + origin.X.ToString(CultureInfo.InvariantCulture) + "," + origin.Y.ToString(CultureInfo.InvariantCulture));
+                Line line = entry.Value as Line;
+                Point3d[] points = line != null ? new[] { line.StartPoint, line.EndPoint } : new[] { ((Asset)entry.Value).CompoundObjectTransform.CoordinateSystem3d.Origin };
+                lines.Add(entry.Key + "=" + string.Join(",", points.Select(p => p.X.ToString(CultureInfo.InvariantCulture) + "," + p.Y.ToString(CultureInfo.InvariantCulture))));
             }
             File.WriteAllLines(_FileName, lines);
         }
@@ -173,6 +178,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose()
         {
         }
+    }
+
+    /// <summary>A line of the drawing; unlike a P&amp;ID symbol it has no CompoundObjectTransform.</summary>
+    public class Line : DBObject
+    {
+        internal Line(Point3d start, Point3d end)
+        {
+            StartPoint = start;
+            EndPoint = end;
+        }
+
+        internal Point3d StartPoint { get; private set; }
+        internal Point3d EndPoint { get; private set; }
     }
 
     /// <summary>Names an object of a drawing by its handle; valid while the drawing holds that handle.</summary>

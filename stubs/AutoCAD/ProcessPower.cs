@@ -103,6 +103,12 @@ namespace Autodesk.ProcessPower.DataObjects
             return new PnPDatabase(Read(dataCacheFile));
         }
 
+        /// <summary>Releases the rows read at Open.</summary>
+        public void Close()
+        {
+            _Rows.Clear();
+        }
+
         public Dictionary<string, PnPTable> Tables
         {
             get

@@ -13,9 +13,9 @@ namespace PID_SetRasterLocation.Tests
 {
     public class PluginTests
     {
-        private const string Drawing = "[CustomProperties]\nINKREMENTX=100\n[Objects]\n1=50,50\n2=250,420\n3=2750,90\n4=-20,150\n";
+        private const string Drawing = "[CustomProperties]\nINKREMENTX=100\n[Objects]\n1=50,50\n2=250,420\n3=2750,90\n4=-20,150\n5=0,0,100,100\n";
         private const string DataCache = "[EngineeringItems 1]\nLocation=\n-> 1\n[EngineeringItems 2]\nLocation=old\n-> 2\n"
-            + "[EngineeringItems 3]\nLocation=\n-> 9, 3\n[EngineeringItems 4]\nTag=L-401\n-> 4\n";
+            + "[EngineeringItems 3]\nLocation=\n-> 9, 3, 5\n[EngineeringItems 4]\nTag=L-401\n-> 4\n";
 
         private static RegistryKey ApplicationKey()
         {
@@ -106,7 +106,7 @@ namespace PID_SetRasterLocation.Tests
                 RunTheCommandBehindTheLicence();
 
                 // Letters on X (past Z: AB), numbers on Y; row 2's old value is replaced, row 3
-                // takes its one valid object, row 4 has no Location.
+                // takes its one symbol (9 is no object, 5 a line), row 4 has no Location.
                 Assert.Equal(new[] { "Location=A1", "Location=C3", "Location=AB1", "Tag=L-401" }, Properties(host.DataCacheFile));
                 Assert.Equal(new[] { "INKREMENTX=100", "BASEX=0", "BASEY=0", "STARTVALX=A", "STARTVALY=0", "INKREMENTY=200" }, Properties(host.DrawingFile));
             }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.AcInfoCenterConn;
 using Microsoft.Win32;
@@ -66,6 +67,17 @@ namespace PID_SetRasterLocation.Tests
                 });
                 Assert.Empty(Balloons());
                 Assert.Equal(File.ReadAllBytes(Update), File.ReadAllBytes(download));
+
+                // An update over plain HTTP is not taken, though it is served.
+                File.Delete(download);
+                using (HttpListener server = new HttpListener())
+                {
+                    server.Prefixes.Add("http://localhost:8734/");
+                    server.Start();
+                    server.BeginGetContext(r => server.EndGetContext(r).Response.Close(File.ReadAllBytes(Update), false), null);
+                    Assert.False(PrisaLor.Update.loadUpdate("http://localhost:8734/toolupdate.exe", mInitialize._ToolName, mInitialize._AutoCADVersion));
+                }
+                Assert.False(File.Exists(download));
             }
         }
 

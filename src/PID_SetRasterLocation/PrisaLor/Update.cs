@@ -9,9 +9,10 @@ namespace PID_SetRasterLocation.PrisaLor
     {
         public static string checkUpdate(int _toolID, string _toolVersion)
         {
+            CyveLioClient client = null;
             try
             {
-                CyveLioClient client = new CyveLioClient(Connector.ConfigBinding(), Connector.Address());
+                client = new CyveLioClient(Connector.ConfigBinding(), Connector.Address());
                 client.Open();
                 string updateLocation = client.getUpdateLocation(_toolID, _toolVersion);
                 client.Close();
@@ -19,6 +20,8 @@ namespace PID_SetRasterLocation.PrisaLor
             }
             catch
             {
+                if (client != null)
+                    client.Abort();
                 return "";
             }
         }
@@ -42,6 +45,12 @@ namespace PID_SetRasterLocation.PrisaLor
             {
                 return false;
             }
+            // Only an update over HTTPS or from this machine is downloaded, and so started.
+            Uri uri;
+            if (!Uri.TryCreate(location, UriKind.Absolute, out uri) || !(uri.Scheme == Uri.UriSchemeHttps || (uri.IsFile && !uri.IsUnc)))
+            {
+                return false;
+            }
             WebClient client = new WebClient();
             try
             {
@@ -50,6 +59,10 @@ namespace PID_SetRasterLocation.PrisaLor
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                client.Dispose();
             }
             return true;
         }
