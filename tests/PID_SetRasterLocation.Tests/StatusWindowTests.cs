@@ -39,6 +39,11 @@ namespace PID_SetRasterLocation.Tests
                 Assert.Equal("2", Host.Field<ToolStripStatusLabel>(window, "Status_Finished").Text);
                 Assert.Equal("1", Host.Field<ToolStripStatusLabel>(window, "Status_FinishedError").Text);
 
+                // A step after a step bar smaller than the steps done puts the step count back.
+                window.InitProgress(1);
+                window.PerformStep();
+                Assert.Equal(3, bar.Value);
+
                 Assert.False(window.ControlBox);
                 window.Finish();
                 Assert.True(window.ControlBox);

@@ -205,8 +205,9 @@ namespace AcObjectExtensions.StatusDialog
         {
             _Finished++;
             Status_Finished.Text = _Finished.ToString();
-            // Throws if more steps are performed than items were added, or if InitProgress left a
-            // smaller maximum.
+            // The bar counts steps again after a step bar of InitProgress; throws if more steps
+            // are performed than items were added.
+            prg.Maximum = _Gesamt;
             prg.Value = _Finished;
 
             if (_EndWithError)
