@@ -64,10 +64,10 @@ namespace acMain
                     machineShowUpdateInfo = true;
                 showUpdateInfo = machineShowUpdateInfo;
 
-                userKey = csExtensions._Registry.dtGetSubKey(userKey, "Software", true);
-                userKey = userKey.CreateSubKey(_Company);
-                userKey = userKey.CreateSubKey("Global");
-                csExtensions._Registry.dtSetValue(userKey, "ShowUpdateInfo", machineShowUpdateInfo ? "1" : "0", RegistryValueKind.String);
+                using (userKey = csExtensions._Registry.dtGetSubKey(userKey, "Software", true))
+                using (userKey = userKey.CreateSubKey(_Company))
+                using (userKey = userKey.CreateSubKey("Global"))
+                    csExtensions._Registry.dtSetValue(userKey, "ShowUpdateInfo", machineShowUpdateInfo ? "1" : "0", RegistryValueKind.String);
             }
 
             if (showUpdateInfo && Update.checkUpdate(_ToolLizenzId, "0").Trim() != "")
@@ -93,13 +93,13 @@ namespace acMain
         {
             _ShowUpdateInfo = false;
             bool exists = false;
-            _reg = _reg.OpenSubKey("Software");
+            using (_reg = _reg.OpenSubKey("Software"))
             if (csExtensions._Registry.dtSubKey_Exist(_reg, _Company))
             {
-                _reg = _reg.OpenSubKey(_Company);
+                using (_reg = _reg.OpenSubKey(_Company))
                 if (csExtensions._Registry.dtSubKey_Exist(_reg, "Global"))
                 {
-                    _reg = _reg.OpenSubKey("Global");
+                    using (_reg = _reg.OpenSubKey("Global"))
                     if (csExtensions._Registry.dtValue_Exist(_reg, "ShowUpdateInfo"))
                     {
                         exists = true;
