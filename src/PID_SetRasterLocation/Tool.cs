@@ -106,8 +106,8 @@ namespace PID_SetRasterLocation
             {
                 // The data cache of the "PnId" project part holds the rows and the links to
                 // drawing objects.
-                Autodesk.ProcessPower.ProjectManager.Project projectPart1 = plantProject.ProjectParts["PnId"];
-                string dataCacheFile = projectPart1.DataCacheFile;
+                Autodesk.ProcessPower.ProjectManager.Project projectPart = plantProject.ProjectParts["PnId"];
+                string dataCacheFile = projectPart.DataCacheFile;
                 Autodesk.ProcessPower.DataObjects.PnPDatabase pnpDatabase = Autodesk.ProcessPower.DataObjects.PnPDatabase.Open(dataCacheFile);
                 Autodesk.ProcessPower.DataObjects.PnPRow[] rows;
                 // The database is closed once the rows are read; the DataLinksManager reads and
@@ -121,7 +121,7 @@ namespace PID_SetRasterLocation
                 {
                     pnpDatabase.Close();
                 }
-                Autodesk.ProcessPower.DataLinks.DataLinksManager _DLM = projectPart1.DataLinksManager;
+                Autodesk.ProcessPower.DataLinks.DataLinksManager _DLM = projectPart.DataLinksManager;
 
                 foreach (Autodesk.ProcessPower.DataObjects.PnPRow row in rows)
                 {
@@ -158,19 +158,17 @@ namespace PID_SetRasterLocation
                     {
                         using (DBObject obj = trans.GetObject(acDbObjectID, OpenMode.ForRead))
                         {
-                            {
-                                // The position is read by reflection because
-                                // CompoundObjectTransform is looked up by name on the runtime
-                                // type; an object without that property, such as a line, is
-                                // passed over.
-                                System.Reflection.PropertyInfo pInfo_Location = obj.GetType().GetProperty("CompoundObjectTransform");
-                                if (pInfo_Location == null)
-                                    continue;
-                                Matrix3d objMatrix = (Matrix3d)pInfo_Location.GetValue(obj, null);
-                                Point3d p = objMatrix.CoordinateSystem3d.Origin;
-                                strPos = GetPosAchseValue(_ConfigDict["BASEX"], _ConfigDict["INKREMENTX"], _ConfigDict["STARTVALX"], p.X);
-                                strPos += GetPosAchseValue(_ConfigDict["BASEY"], _ConfigDict["INKREMENTY"], _ConfigDict["STARTVALY"], p.Y);
-                            }
+                            // The position is read by reflection because
+                            // CompoundObjectTransform is looked up by name on the runtime
+                            // type; an object without that property, such as a line, is
+                            // passed over.
+                            System.Reflection.PropertyInfo pInfo_Transform = obj.GetType().GetProperty("CompoundObjectTransform");
+                            if (pInfo_Transform == null)
+                                continue;
+                            Matrix3d objMatrix = (Matrix3d)pInfo_Transform.GetValue(obj, null);
+                            Point3d p = objMatrix.CoordinateSystem3d.Origin;
+                            strPos = GetPosAchseValue(_ConfigDict["BASEX"], _ConfigDict["INKREMENTX"], _ConfigDict["STARTVALX"], p.X);
+                            strPos += GetPosAchseValue(_ConfigDict["BASEY"], _ConfigDict["INKREMENTY"], _ConfigDict["STARTVALY"], p.Y);
                         }
                     }
                 }
@@ -210,7 +208,7 @@ namespace PID_SetRasterLocation
                     _posAchse += char.ConvertFromUtf32(sprung - 1 + 65);
                 }
                 else
-                    _posAchse = _posAchse = char.ConvertFromUtf32(Math.Max(count, 1) - 1 + 65);
+                    _posAchse = char.ConvertFromUtf32(Math.Max(count, 1) - 1 + 65);
             }
 
             return _posAchse;
