@@ -30,7 +30,7 @@ namespace acMain
         public static void ShowUpdateInfo()
         {
             // An empty answer from the update check means no newer version.
-            if (Update.checkUpdate(_ToolLizenzId, "0").Trim() == "")
+            if (Update.checkUpdate(_ToolLizenzId, _ToolVersion).Trim() == "")
                 return;
 
             InfoCenterManager infoCenter = new InfoCenterManager();
@@ -70,7 +70,7 @@ namespace acMain
                     csExtensions._Registry.dtSetValue(userKey, "ShowUpdateInfo", machineShowUpdateInfo ? "1" : "0", RegistryValueKind.String);
             }
 
-            if (showUpdateInfo && Update.checkUpdate(_ToolLizenzId, "0").Trim() != "")
+            if (showUpdateInfo && Update.checkUpdate(_ToolLizenzId, _ToolVersion).Trim() != "")
             {
                 InfoCenterManager infoCenter = (InfoCenterManager)_ICM;
                 ResultItem resultItem = new ResultItem();
@@ -112,8 +112,7 @@ namespace acMain
 
         private static void _ri_ResultClicked(object sender, ResultClickEventArgs e)
         {
-            ResultItem resultItem = (ResultItem)sender;
-            Update.loadAndExecuteUpdate(_ToolLizenzId, "0", _ToolName, _AutoCADVersion);
+            Update.loadAndExecuteUpdate(_ToolLizenzId, _ToolVersion, _ToolName, _AutoCADVersion);
         }
 
         public static void DoLicenseHandling()

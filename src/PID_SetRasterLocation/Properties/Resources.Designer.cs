@@ -27,8 +27,7 @@ namespace PID_SetRasterLocation.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("cmdIcon", resourceCulture);
-                return (global::System.Drawing.Bitmap)obj2;
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("cmdIcon", resourceCulture);
             }
         }
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]

@@ -16,8 +16,8 @@ namespace PID_SetRasterLocation.ToolMain
         {
             // The culture is taken from the AutoCAD product language, not from the Windows user
             // settings.
-            System.Globalization.CultureInfo ci1 = new System.Globalization.CultureInfo(SystemObjects.DynamicLinker.ProductLcid);
-            if (ci1.Name.ToUpper().StartsWith("DE"))
+            System.Globalization.CultureInfo productCulture = new System.Globalization.CultureInfo(SystemObjects.DynamicLinker.ProductLcid);
+            if (productCulture.Name.ToUpper().StartsWith("DE"))
             {
                 PID_SetRasterLocation.Resources.Res.Culture = System.Globalization.CultureInfo.CreateSpecificCulture("de-DE");
                 PID_SetRasterLocation.Lizenz.CommonRes.Culture = System.Globalization.CultureInfo.CreateSpecificCulture("de-DE");
